@@ -85,11 +85,10 @@ namespace IndestructibleDoors
             HingeJoint? j = JointRef(__instance);
             if (j != null)
             {
-                // The IsInfinity check avoids writing the joint on every physics step once it is
-                // already unbreakable. Negative infinity also counts as infinite and is left
-                // unchanged.
-                if (!float.IsInfinity(j.breakForce)) j.breakForce = float.PositiveInfinity;
-                if (!float.IsInfinity(j.breakTorque)) j.breakTorque = float.PositiveInfinity;
+                // The IsPositiveInfinity check avoids writing the joint on every physics step once it
+                // is already unbreakable.
+                if (!float.IsPositiveInfinity(j.breakForce)) j.breakForce = float.PositiveInfinity;
+                if (!float.IsPositiveInfinity(j.breakTorque)) j.breakTorque = float.PositiveInfinity;
             }
             // Both flags are cleared even when the joint is null, so the hinge never stays marked
             // broken or dead.

@@ -39,6 +39,7 @@ namespace IndestructibleDoors.Tests
 
         [Theory]
         [InlineData(500f)]
+        [InlineData(float.NegativeInfinity)]
         public void ReinforceMakesTheJointUnbreakableAndClearsTheFlags(float limit)
         {
             var joint = new HingeJoint { breakForce = limit, breakTorque = limit };
