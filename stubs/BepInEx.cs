@@ -24,12 +24,8 @@ namespace BepInEx
 
 namespace BepInEx.Logging
 {
-    public class ManualLogSource
+    public class ManualLogSource(string name)
     {
-        private readonly string name;
-
-        public ManualLogSource(string name) => this.name = name;
-
         public void LogInfo(object data) => Log("Info", data);
 
         public void LogWarning(object data) => Log("Warning", data);
